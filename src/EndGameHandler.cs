@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Buttons on the end-of-game screen.
+/// </summary>
+public class EndGameHandler : MonoBehaviour {
+
+    public void OnRestartClick() {
+        SceneManager.LoadScene("Game");
+    }
+
+    public void OnMainMenuClick() {
+        // All mode flags are cleared so LevelHandler starts no mode if the game scene is loaded
+        // again without a choice.
+        MinCanvasHandler.race = false;
+        MinCanvasHandler.timeAttack = false;
+        MinCanvasHandler.freeRun = false;
+
+        SceneManager.LoadScene("Main Menu");
+    }
+}

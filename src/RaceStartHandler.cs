@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class RaceStartHandler : MonoBehaviour {
+
+	void OnTriggerEnter(Collider other)
+	{
+		if(other.gameObject.tag == "Player")
+		{
+			this.gameObject.SetActive(false);
+		}
+	}
+}
