@@ -42,7 +42,7 @@ public class Level1End : MonoBehaviour {
         // The next level is unlocked only when this level is the highest one reached, so replaying
         // an older level does not unlock more.
         if (PlayerPrefs.GetInt("UnlockLevels") <= MinCanvasHandler.levelIndex) {
-            PlayerPrefs.SetInt("UnlockLevels", PlayerPrefs.GetInt("UnlockLevels") + 1);
+            PlayerPrefs.SetInt("UnlockLevels", MinCanvasHandler.levelIndex + 1);
         }
         // Every finish pays 500 coins, including replays.
         PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + 500);

@@ -44,7 +44,7 @@ public class Level2End : MonoBehaviour {
         // not unlock further levels.
         if (PlayerPrefs.GetInt("UnlockLevels") <= MinCanvasHandler.levelIndex)
         {
-            PlayerPrefs.SetInt("UnlockLevels", PlayerPrefs.GetInt("UnlockLevels") + 1);
+            PlayerPrefs.SetInt("UnlockLevels", MinCanvasHandler.levelIndex + 1);
         }
         // The reward is paid after the wait, so it is skipped if the scene unloads during those 3
         // seconds.
