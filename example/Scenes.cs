@@ -158,35 +158,28 @@ public static class Scenes
             return level;
         }
 
+        // Level1End, Level2End and Level3End take the same parts.
+        void Finish(dynamic end, GameObject fireworks)
+        {
+            end.levelFinish = levelComplete;
+            end.pauseButton = pauseButton;
+            end.timer = timer.timeText;
+            end.bikeUI = bikeUI;
+            end.winText = winText;
+            end.fireworks = fireworks;
+        }
+
         handler.level1 = TimeAttack(1, out var start1, out var finish1, out var fireworks1);
         start1.AddComponent<Level1Start>().checkPoint3 = point3.gameObject;
-        var end1 = finish1.AddComponent<Level1End>();
-        end1.levelFinish = levelComplete;
-        end1.pauseButton = pauseButton;
-        end1.timer = timer.timeText;
-        end1.bikeUI = bikeUI;
-        end1.winText = winText;
-        end1.fireworks = fireworks1;
+        Finish(finish1.AddComponent<Level1End>(), fireworks1);
 
         handler.level2 = TimeAttack(2, out var start2, out var finish2, out var fireworks2);
         start2.AddComponent<Level2Start>().checkPoint3 = point3.gameObject;
-        var end2 = finish2.AddComponent<Level2End>();
-        end2.levelFinish = levelComplete;
-        end2.pauseButton = pauseButton;
-        end2.timer = timer.timeText;
-        end2.bikeUI = bikeUI;
-        end2.winText = winText;
-        end2.fireworks = fireworks2;
+        Finish(finish2.AddComponent<Level2End>(), fireworks2);
 
         handler.level3 = TimeAttack(3, out var start3, out var finish3, out var fireworks3);
         start3.AddComponent<Level3Start>().checkPoint1 = point1.gameObject;
-        var end3 = finish3.AddComponent<Level3End>();
-        end3.levelFinish = levelComplete;
-        end3.pauseButton = pauseButton;
-        end3.timer = timer.timeText;
-        end3.bikeUI = bikeUI;
-        end3.winText = winText;
-        end3.fireworks = fireworks3;
+        Finish(finish3.AddComponent<Level3End>(), fireworks3);
 
         point1.finish2 = finish2;
         point2.finish1 = finish1;

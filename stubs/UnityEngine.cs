@@ -89,7 +89,6 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            get => Quaternion.Euler(angles.x, angles.y, angles.z);
             set => localEulerAngles = value.angles;
         }
 
