@@ -327,6 +327,8 @@ namespace UnityEngine
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public void SetFloat(string name, float value) => floats[name] = value;
+
+        // Read by the tests alone, to see the rider's animation follow its speed.
         public float GetFloat(string name) => floats.TryGetValue(name, out var value) ? value : 0f;
     }
 }

@@ -112,6 +112,8 @@ public class GameJobs : GameTest
         Play("wait 3", "enter Lap Point Player", "enter Finish Line Opponent2");
         Assert.False(Find("Opponent 2").GetComponent<SplineController>().enabled);
         Assert.True(Find("Opponent 1").GetComponent<SplineController>().enabled);
+        Play("enter Finish Line Opponent1");
+        Assert.False(Find("Opponent 1").GetComponent<SplineController>().enabled);
 
         Play("enter Last Point Player", "enter Finish Line Player");
         Assert.True(LevelHandler.playerTemp.transform.GetChild(5).gameObject.activeSelf);

@@ -56,8 +56,12 @@ public class GameRules : GameTest
     public void LevelsTwoAndThreeTakeTheirOwnCheckpointsToTheirFinish(int level, string first, string second, int unlocked)
     {
         StartLevel("OnTimeAttack", level);
-        Play("enter Start Line Player", $"enter {first} Player", $"enter {second} Player", "enter Finish Player");
-        Assert.True(Shown("Win Text") && Shown("Finish Fireworks"));
+        Play("enter Start Line Player", "wait 0.5");
+        Assert.InRange(TimeLeft, 59.4f, 59.6f);
+        Assert.False(Shown("Start Line"));
+        Play($"enter {first} Player", $"enter {second} Player", "enter Finish Player");
+        Assert.StartsWith("Congratulations", TextOf("Win Text"));
+        Assert.True(Shown("Finish Fireworks"));
         Assert.False(Shown("Time"));
         Assert.True(GameObject.FindWithTag("Player Master").GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(1, Printed("Unity Ads: video shown"));
