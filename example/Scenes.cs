@@ -85,11 +85,11 @@ public static class Scenes
         speedometer.needle = Make("Needle", bikeUI).AddComponent<Image>();
         speedometer.buttons = new[] { Make("Left Button", bikeUI), Make("Right Button", bikeUI) };
 
-        var raceTimer = Label("Race Timer", null, "", false);
-        var lap = Make("Lap", null, false);
+        var raceTimer = Label("Race Timer", null);
+        var lap = Make("Lap");
         Label("Lap Label", lap, "Lap");
         Label("Lap Number", lap);
-        var position = Label("Position", null, "", false);
+        var position = Label("Position", null);
         position.gameObject.AddComponent<PositionMasterHandler>().position = position;
         var winText = Label("Win Text", null, "", false).gameObject;
         var gameOver = Make("Game Over", null, false);

@@ -1,3 +1,4 @@
+using System.Linq;
 using FluffyUnderware.Curvy.Controllers;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,23 +7,41 @@ using Xunit;
 /// <summary>The rules and branches that the game scene's jobs rest on.</summary>
 public class GameRules : GameTest
 {
-    [Theory]
-    [InlineData("OnTimeAttack", 3, 2, 7, -1)]
-    [InlineData("OnRace", 4, 2, 19, 6)]
-    [InlineData("OnRace", 5, 3, 23, 8)]
-    public void LevelHandlerPicksTheChosenBikeAndTheLevelsOpponents(string mode, int level, int bike, int player, int opponent)
+    [Fact]
+    public void EachLevelAndBikeSetsUpItsOwnPlayerOpponentsAndHud()
     {
-        PlayerPrefs.SetInt("BikesUnlocked", 3);
-        StartLevel(mode, level, bike);
-        var handler = Find("Levels").GetComponent<LevelHandler>();
-        for (int i = 0; i < handler.player.Length; i++)
+        foreach (var (mode, levels, first) in new[] { ("OnTimeAttack", 3, 0), ("OnRace", 5, 9) })
         {
-            Assert.Equal(i == player, handler.player[i].activeSelf);
+            bool race = mode == "OnRace";
+            for (int level = 1; level <= levels; level++)
+            {
+                for (int bike = 1; bike <= 3; bike++)
+                {
+                    Program.Launch();
+                    StartLevel(mode, level, bike);
+                    var handler = Find("Levels").GetComponent<LevelHandler>();
+                    int player = first + 3 * (level - 1) + bike - 1;
+                    for (int i = 0; i < handler.player.Length; i++)
+                    {
+                        Assert.Equal(i == player, handler.player[i].activeSelf);
+                    }
+                    Assert.True(Shown((race ? "Race " : "Time Attack ") + level) && Shown("Bike UI"));
+                    Assert.Equal(!race, Find("Canvas Timer").GetComponent<TimerHandler>().enabled);
+                    Assert.Equal(!race, Shown("Time"));
+                    Assert.Equal(race ? 3 : 0, new[] { "Lap", "Position", "Race Timer" }.Count(Shown));
+                    if (race)
+                    {
+                        Assert.Equal(handler.player[player], LevelHandler.playerTemp);
+                        Assert.False(LevelHandler.playerTemp.GetComponent<BikeControl>().activeControl);
+                        Assert.Equal((handler.opponent[2 * level - 2], handler.opponent[2 * level - 1]), (LevelHandler.opp1Temp, LevelHandler.opp2Temp));
+                    }
+                    else
+                    {
+                        Assert.False(Shown("Return Point"));
+                    }
+                }
+            }
         }
-        Assert.Equal(opponent < 0 ? null : handler.opponent[opponent], LevelHandler.opp1Temp);
-        Assert.Equal(opponent < 0 ? null : handler.opponent[opponent + 1], LevelHandler.opp2Temp);
-        Assert.Equal(opponent < 0, Shown("Time"));
-        Assert.Equal(opponent >= 0, Shown("Lap") && Shown("Position") && Shown("Race Timer"));
     }
 
     [Fact]
