@@ -81,7 +81,7 @@ public class GameJobs : GameTest
         Assert.Equal("3", TextOf("Race Timer"));
         Assert.Equal("1", TextOf("Lap Number"));
         Assert.Equal("3", TextOf("Position"));
-        Assert.False(opponent.enabled);
+        Assert.False(opponent.enabled || Find("Opponent 2").GetComponent<SplineController>().enabled);
         Assert.False(LevelHandler.playerTemp.GetComponent<BikeControl>().activeControl);
         Play("wait 1");
         Assert.Equal("2", TextOf("Race Timer"));
@@ -120,6 +120,7 @@ public class GameJobs : GameTest
         Assert.True(Shown("Win Text"));
         Assert.False(Shown("Lap") || Shown("Position"));
         Assert.False(LevelHandler.playerTemp.GetComponent<BikeControl>().activeControl);
+        Assert.True(LevelHandler.playerTemp.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(1, Printed("Unity Ads: video shown"));
         Play("wait 3");
         Assert.True(Shown("Race Finish"));

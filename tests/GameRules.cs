@@ -78,7 +78,10 @@ public class GameRules : GameTest
         Play("enter Start Line Player", "wait 0.5");
         Assert.InRange(TimeLeft, 59.4f, 59.6f);
         Assert.False(Shown("Start Line"));
-        Play($"enter {first} Player", $"enter {second} Player", "enter Finish Player");
+        Play($"enter {first} Player", $"enter {second} Player", "wait 0.1");
+        Assert.InRange(TimeLeft, 79.3f, 79.5f);
+        Assert.False(Shown(first) || Shown(second));
+        Play("enter Finish Player");
         Assert.StartsWith("Congratulations", TextOf("Win Text"));
         Assert.True(Shown("Finish Fireworks"));
         Assert.False(Shown("Time"));
@@ -168,14 +171,17 @@ public class GameRules : GameTest
     [Fact]
     public void PlaceCountsEveryArrivalButShowsOnlyThePlayers()
     {
+        // Every third arrival starts the count again.
         StartLevel("OnRace", 1);
-        Play("enter Last Point Player");
-        Assert.Equal("1", TextOf("Position"));
-        Play("click PauseHandler.OnRestartClickPause", "wait 3", "enter Last Point Opponent2", "enter Last Point Opponent1");
-        Assert.Equal("3", TextOf("Position"));
-        Play("enter Last Point Player");
-        Assert.Equal("3", TextOf("Position"));
+        foreach (var (opponent, place) in new[] { ("Opponent1", "2"), ("Opponent2", "1"), ("Opponent1", "3") })
+        {
+            Play("enter Last Point " + opponent);
+            Assert.NotEqual(place, TextOf("Position"));
+            Play("enter Last Point Player");
+            Assert.Equal(place, TextOf("Position"));
+        }
         Play("enter Lap Point Player", "enter Finish Line Player", "wait 2.1");
+        Assert.Equal(1, Printed("Unity Ads: video shown"));
         Assert.True(Shown("Game Over"));
         Assert.False(Shown("Race Finish") || Shown("Pause Button"));
         Assert.Equal(0, PlayerPrefs.GetInt("UnlockRaceLevels"));
@@ -204,6 +210,12 @@ public class GameRules : GameTest
         Assert.Equal("2", TextOf("Race Timer"));
         Assert.True(Shown("Lap") && Shown("Position"));
         Assert.False(Find("Opponent 1").GetComponent<SplineController>().enabled);
+        Play("click PauseHandler.OnPauseClick", "click PauseHandler.OnRestartClickPause", "wait 1.1");
+        Assert.Equal("2", TextOf("Race Timer"));
+        Play("click PauseHandler.OnPauseClick", "click PauseHandler.OnMainMenuClickPause");
+        StartLevel("OnRace", 1);
+        Play("wait 1");
+        Assert.Equal("2", TextOf("Race Timer"));
     }
 
     [Fact]
@@ -211,12 +223,16 @@ public class GameRules : GameTest
     {
         StartLevel("OnRace", 2);
         Play(WinRace);
-        Play("click RaceScreenHandler.OnRestart", "wait 0.1");
+        Play("click RaceScreenHandler.OnRestart", "wait 1.1");
         Assert.True(Shown("Race 2"));
-        Assert.Equal("3", TextOf("Race Timer"));
+        Assert.Equal("2", TextOf("Race Timer"));
         Play(WinRace);
         Play("click RaceScreenHandler.OnNext", "wait 0.1");
         Assert.True(Shown("Mode Select"));
+        StartLevel("OnRace", 2);
+        Play(WinRace);
+        Play("click RaceScreenHandler.OnMainMenu", "wait 0.1");
+        Assert.True(Shown("Main Panel"));
     }
 
     [Fact]

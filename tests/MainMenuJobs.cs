@@ -64,6 +64,7 @@ public class MainMenuJobs : GameTest
     {
         Play("click MinCanvasHandler.OnPlayClick", "click ModeHandler.OnRace");
         Assert.True(Shown("Bike Select"));
+        Assert.False(Shown("Mode Select"));
         Play("click MinCanvasHandler.OnBackClick", "click ModeHandler.OnTimeAttack");
         Assert.True(Shown("Bike Select"));
         Assert.Equal(1, Printed("Unity Ads: video shown"));
@@ -140,6 +141,7 @@ public class MainMenuJobs : GameTest
         Assert.False(Shown("Bike Select"));
         Play("click ModeHandler.OnRace", "click MinCanvasHandler.OnNextClick");
         Assert.True(Shown("Race Level Select"));
+        Assert.Equal(1, Printed("Unity Ads: video shown"));
         Play("click MinCanvasHandler.OnBackRaceLevel");
         Assert.True(Shown("Bike Select"));
         Assert.False(Shown("Race Level Select"));
@@ -170,6 +172,7 @@ public class MainMenuJobs : GameTest
             "click MinCanvasHandler.LevelHandler 2");
         Assert.True(Shown("Time Attack 2 Objective"));
         Assert.False(Shown("Level Select"));
+        Assert.Equal(1, Printed("Interstitial not loaded yet"));
 
         Play("click MinCanvasHandler.OnBackObjClick");
         Assert.False(Shown("Objective Screen"));

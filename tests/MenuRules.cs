@@ -46,7 +46,9 @@ public class MenuRules : GameTest
         Play("click MinCanvasHandler.OnPlayClick", "click ModeHandler.OnRace", "click MinCanvasHandler.OnNextClick",
             "click MinCanvasHandler.RaceLevelHandler 1");
         Assert.True(Find("Objective Screen").GetComponent<ObjectiveHandler>().objective[3].activeSelf);
+        Assert.False(Shown("Race Level Select"));
         Assert.False(Shown("Time Attack 1 Objective"));
+        Assert.Equal(1, Printed("Interstitial not loaded yet"));
         Play("click MinCanvasHandler.OnBackObjClick");
         Assert.True(Shown("Race Level Select"));
         Assert.False(Shown("Objective Screen"));
