@@ -122,6 +122,7 @@ public class GameRules : GameTest
         StartLevel("OnTimeAttack", 1);
         Play("enter Start Line Player", "wait 60");
         Assert.Equal("", TextOf("Time Left"));
+        Assert.True(Printed("Unity Ads: video shown") > 0);
         Assert.True(GameObject.FindWithTag("Player Master").GetComponent<Rigidbody>().isKinematic);
         Play("crash", "wait 2");
         Assert.True(Shown("Game Over"));

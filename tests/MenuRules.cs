@@ -7,7 +7,8 @@ public class MenuRules : GameTest
     [Fact]
     public void ArrowsAfterTiltKeepTheSteeringButtons()
     {
-        Play("click SettingsHandler.OnTilt", "click SettingsHandler.OnArrows");
+        Play("click SettingsHandler.OnTilt", "click SettingsHandler.OnSettings", "click SettingsHandler.OnArrows");
+        Assert.False(Shown("Settings Panel"));
         FreeRun();
         Assert.True(Shown("Left Button") && Shown("Right Button"));
     }
