@@ -1,8 +1,10 @@
 // Does the engine's part for the game: registers both scenes, loads "Main Menu", then runs each line of
 // standard input as one command followed by one frame. The commands are listed in README.md.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using FluffyUnderware.Curvy.Controllers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -87,6 +89,8 @@ public static class Program
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
+    static string Number(float value) => Math.Round(value, 3).ToString(CultureInfo.InvariantCulture);
+
     /// <summary>A button: calls the method, with an int or a string argument, on the named component of an active object.</summary>
     static void Click(string target, string argument)
     {
@@ -117,7 +121,8 @@ public static class Program
         target.SendMessage(kind == "enter" ? "OnTriggerEnter" : kind == "stay" ? "OnTriggerStay" : "OnTriggerExit", collider);
     }
 
-    /// <summary>Every active object, indented under its parent, with its text where it has one.</summary>
+    /// <summary>Every active object, indented under its parent, with its text where it has one and what the
+    /// screen would show of its components.</summary>
     static void Show()
     {
         foreach (var root in Object.FindObjectsOfType<GameObject>().Where(o => o.transform.parent == null))
@@ -129,7 +134,43 @@ public static class Program
     static void Show(Transform shown, string indent)
     {
         var text = shown.GetComponent<Text>();
-        Console.WriteLine(indent + shown.gameObject.name + (text == null ? "" : ": " + text.text));
+        var state = new List<string>();
+        var angles = shown.localEulerAngles;
+        if (angles.x != 0f || angles.y != 0f || angles.z != 0f)
+        {
+            state.Add($"rotation {Number(angles.x)} {Number(angles.y)} {Number(angles.z)}");
+        }
+        if (text != null && !text.color.Equals(Color.white))
+        {
+            state.Add($"colour {Number(text.color.r)} {Number(text.color.g)} {Number(text.color.b)}");
+        }
+        var particles = shown.GetComponent<ParticleSystem>();
+        if (particles != null)
+        {
+            state.Add("size " + Number(particles.startSize));
+        }
+        var spline = shown.GetComponent<SplineController>();
+        if (spline != null)
+        {
+            state.Add((spline.enabled ? "moving" : "stopped") + ", speed " + Number(spline.Speed));
+        }
+        var animator = shown.GetComponent<Animator>();
+        if (animator != null)
+        {
+            state.Add("animation speed " + Number(animator.GetFloat("speed")));
+        }
+        var bike = shown.GetComponent<BikeControl>();
+        if (bike != null && !bike.activeControl)
+        {
+            state.Add("control off");
+        }
+        var body = shown.GetComponent<Rigidbody>();
+        if (body != null && body.isKinematic)
+        {
+            state.Add("frozen");
+        }
+        Console.WriteLine(indent + shown.gameObject.name + (text == null ? "" : ": " + text.text)
+            + (state.Count == 0 ? "" : " (" + string.Join(", ", state) + ")"));
         for (int i = 0; i < shown.childCount; i++)
         {
             if (shown.GetChild(i).gameObject.activeSelf)

@@ -15,16 +15,18 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) => requested = sceneName;
 
-        internal static void FinishFrame()
+        /// <summary>Builds the scene asked for, if any; says whether it did.</summary>
+        internal static bool FinishFrame()
         {
             if (requested == null)
             {
-                return;
+                return false;
             }
             var build = builders[requested];
             requested = null;
             Engine.Clear();
             build();
+            return true;
         }
     }
 }

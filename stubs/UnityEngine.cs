@@ -151,7 +151,8 @@ namespace UnityEngine
         }
 
         /// <summary>One frame: Awake (again while Awakes activate more), Start, Update, then time moves on and
-        /// what waits on it goes on when due, then a scene load takes effect.</summary>
+        /// what waits on it goes on when due, then a scene load takes effect and the new scene runs its first
+        /// frame, as a loaded scene has before it is first drawn.</summary>
         public static void RunFrame()
         {
             List<MonoBehaviour> sleeping;
@@ -185,7 +186,10 @@ namespace UnityEngine
                 entry.action();
             }
             Input.axes.Clear();
-            SceneManagement.SceneManager.FinishFrame();
+            if (SceneManagement.SceneManager.FinishFrame())
+            {
+                RunFrame();
+            }
         }
 
         internal static void Clear()
@@ -328,7 +332,7 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) => floats[name] = value;
 
-        // Read by the tests alone, to see the rider's animation follow its speed.
+        // Read by the example's show and the tests, to see the rider's animation follow its speed.
         public float GetFloat(string name) => floats.TryGetValue(name, out var value) ? value : 0f;
     }
 }

@@ -161,11 +161,11 @@ public class GameJobs : GameTest
         Assert.True(Shown("Bike UI") && Shown("Coins"));
         Assert.True(TimeLeft < paused);
 
-        Play("click PauseHandler.OnPauseClick", "click PauseHandler.OnRestartClickPause", "wait 0.1");
+        Play("click PauseHandler.OnPauseClick", "click PauseHandler.OnRestartClickPause");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Shown("Pause Menu"));
         Assert.True(Shown("Time Attack 1"));
-        Play("click PauseHandler.OnPauseClick", "click PauseHandler.OnMainMenuClickPause", "wait 0.1");
+        Play("click PauseHandler.OnPauseClick", "click PauseHandler.OnMainMenuClickPause");
         Assert.True(Shown("Main Panel"));
     }
 
@@ -174,7 +174,7 @@ public class GameJobs : GameTest
     {
         StartLevel("OnTimeAttack", 1);
         Play(WinLevel1);
-        Play("click LevelCompleteHandler.OnNext", "wait 0.1");
+        Play("click LevelCompleteHandler.OnNext");
         Assert.True(Shown("Mode Select"));
         Assert.False(Shown("Main Panel"));
     }

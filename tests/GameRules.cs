@@ -150,7 +150,7 @@ public class GameRules : GameTest
         Play("enter Start Line Player", "crash", "wait 1.1", "click TimerHandler.OnRestart", "wait 1");
         Assert.Equal("60.0", TextOf("Time Left"));
         Assert.False(Shown("Game Over"));
-        Play("click TimerHandler.OnMainMenu", "wait 0.1");
+        Play("click TimerHandler.OnMainMenu");
         Assert.True(Shown("Main Panel"));
     }
 
@@ -228,11 +228,11 @@ public class GameRules : GameTest
         Assert.True(Shown("Race 2"));
         Assert.Equal("2", TextOf("Race Timer"));
         Play(WinRace);
-        Play("click RaceScreenHandler.OnNext", "wait 0.1");
+        Play("click RaceScreenHandler.OnNext");
         Assert.True(Shown("Mode Select"));
         StartLevel("OnRace", 2);
         Play(WinRace);
-        Play("click RaceScreenHandler.OnMainMenu", "wait 0.1");
+        Play("click RaceScreenHandler.OnMainMenu");
         Assert.True(Shown("Main Panel"));
     }
 
@@ -245,7 +245,7 @@ public class GameRules : GameTest
         Assert.Equal("60.0", TextOf("Time Left"));
         Assert.False(Shown("Level Complete"));
         Play(WinLevel1);
-        Play("click LevelCompleteHandler.OnMainMenu", "wait 0.1");
+        Play("click LevelCompleteHandler.OnMainMenu");
         Assert.True(Shown("Main Panel"));
     }
 
@@ -253,10 +253,10 @@ public class GameRules : GameTest
     public void EndOfGameRestartReplaysAndMainMenuClearsTheMode()
     {
         StartLevel("OnRace", 1);
-        Play("wait 3", "crash", "wait 1.1", "click EndGameHandler.OnRestartClick", "wait 0.1");
+        Play("wait 3", "crash", "wait 1.1", "click EndGameHandler.OnRestartClick");
         Assert.True(Shown("Race 1"));
         Assert.False(Shown("Game Over"));
-        Play("crash", "wait 1.1", "click EndGameHandler.OnMainMenuClick", "wait 0.1");
+        Play("crash", "wait 1.1", "click EndGameHandler.OnMainMenuClick");
         Assert.True(Shown("Main Panel"));
         Assert.False(MinCanvasHandler.race);
         Play("click MinCanvasHandler.OnPlayClick", "click ModeHandler.OnTimeAttack");
