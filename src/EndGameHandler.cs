@@ -7,6 +7,10 @@ using UnityEngine.SceneManagement;
 public class EndGameHandler : MonoBehaviour {
 
     public void OnRestartClick() {
+        Level1Start.level1Start = false;
+        Level2Start.level2Start = false;
+        Level3Start.level3Start = false;
+        RaceTimerHandler.raceStart = false;
         SceneManager.LoadScene("Game");
     }
 
@@ -16,6 +20,12 @@ public class EndGameHandler : MonoBehaviour {
         MinCanvasHandler.race = false;
         MinCanvasHandler.timeAttack = false;
         MinCanvasHandler.freeRun = false;
+        Level1Start.level1Start = false;
+        Level2Start.level2Start = false;
+        Level3Start.level3Start = false;
+        RaceTimerHandler.raceStart = false;
+        LevelCompleteHandler.levelSelectLoad = false;
+        RaceScreenHandler.raceLevelLoad = false;
 
         SceneManager.LoadScene("Main Menu");
     }

@@ -23,6 +23,7 @@ public class LevelCompleteHandler : MonoBehaviour {
         GameObject.Find("Master").GetComponent<AudioSource>().PlayOneShot(buttonClip);
         // Returning to the menu clears the mode flags so no mode stays preset.
         levelSelectLoad = false;
+        RaceScreenHandler.raceLevelLoad = false;
         MinCanvasHandler.race = false;
         MinCanvasHandler.timeAttack = false;
         GameObject.Find("Adcalling").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial();

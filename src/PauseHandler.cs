@@ -46,6 +46,9 @@ public class PauseHandler : MonoBehaviour {
 
 		RaceTimerHandler.raceStart = false;
 		RaceScreenHandler.raceLevelLoad = false;
+		Level1Start.level1Start = false;
+		Level2Start.level2Start = false;
+		Level3Start.level3Start = false;
 
 		SceneManager.LoadScene ("Main Menu");
 		GameObject.Find ("Adcalling").GetComponent<GoogleMobileAdsDemoScript> ().ShowInterstitial ();
@@ -57,6 +60,9 @@ public class PauseHandler : MonoBehaviour {
 		Time.timeScale = 1f;
 		// Lets the countdown run again in the reloaded scene.
 		RaceTimerHandler.raceStart = false;
+		Level1Start.level1Start = false;
+		Level2Start.level2Start = false;
+		Level3Start.level3Start = false;
 
 		SceneManager.LoadScene ("Game");
 	}

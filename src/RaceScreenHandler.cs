@@ -32,6 +32,7 @@ public class RaceScreenHandler : MonoBehaviour {
 	{
 		GameObject.Find("Master").GetComponent<AudioSource>().PlayOneShot(buttonClip);
 		raceLevelLoad = false;
+		LevelCompleteHandler.levelSelectLoad = false;
 		MinCanvasHandler.race = false;
 		MinCanvasHandler.timeAttack = false;
 		GameObject.Find ("Adcalling").GetComponent<GoogleMobileAdsDemoScript> ().ShowInterstitial ();

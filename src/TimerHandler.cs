@@ -134,7 +134,12 @@ public class TimerHandler : MonoBehaviour {
 
     public void OnMainMenu() {
         GameObject.Find("Master").GetComponent<AudioSource>().PlayOneShot(this.buttonClip);
+        Level1Start.level1Start = false;
+        Level2Start.level2Start = false;
+        Level3Start.level3Start = false;
         RaceTimerHandler.raceStart = false;
+        LevelCompleteHandler.levelSelectLoad = false;
+        RaceScreenHandler.raceLevelLoad = false;
         GameObject.Find("Adcalling").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial();
         SceneManager.LoadScene("Main Menu");
     }

@@ -161,7 +161,8 @@ public class GameJobs : GameTest
         Assert.True(Shown("Bike UI") && Shown("Coins"));
         Assert.True(TimeLeft < paused);
 
-        Play("click PauseHandler.OnPauseClick", "click PauseHandler.OnRestartClickPause");
+        Play("click PauseHandler.OnPauseClick", "click PauseHandler.OnRestartClickPause", "wait 1");
+        Assert.Equal("60.0", TextOf("Time Left"));
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Shown("Pause Menu"));
         Assert.True(Shown("Time Attack 1"));
@@ -170,13 +171,17 @@ public class GameJobs : GameTest
     }
 
     [Fact]
-    public void LevelCompleteNextReturnsToModeSelect()
+    public void LevelCompleteNextReturnsToModeSelectAndRaceFinishMainMenuToTheMainPanel()
     {
         StartLevel("OnTimeAttack", 1);
         Play(WinLevel1);
         Play("click LevelCompleteHandler.OnNext");
         Assert.True(Shown("Mode Select"));
         Assert.False(Shown("Main Panel"));
+        StartLevel("OnRace", 1);
+        Play(WinRace);
+        Play("click RaceScreenHandler.OnMainMenu");
+        Assert.True(Shown("Main Panel"));
     }
 
     [Fact]

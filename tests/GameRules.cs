@@ -230,10 +230,6 @@ public class GameRules : GameTest
         Play(WinRace);
         Play("click RaceScreenHandler.OnNext");
         Assert.True(Shown("Mode Select"));
-        StartLevel("OnRace", 2);
-        Play(WinRace);
-        Play("click RaceScreenHandler.OnMainMenu");
-        Assert.True(Shown("Main Panel"));
     }
 
     [Fact]
@@ -256,6 +252,8 @@ public class GameRules : GameTest
         Play("wait 3", "crash", "wait 1.1", "click EndGameHandler.OnRestartClick");
         Assert.True(Shown("Race 1"));
         Assert.False(Shown("Game Over"));
+        Play("wait 3");
+        Assert.Equal("Go Go Go...!!", TextOf("Race Timer"));
         Play("crash", "wait 1.1", "click EndGameHandler.OnMainMenuClick");
         Assert.True(Shown("Main Panel"));
         Assert.False(MinCanvasHandler.race);
