@@ -105,6 +105,7 @@ public class TimerHandler : MonoBehaviour {
 
     IEnumerator GameEndWait() {
         if (!timeOverCalled) {
+            this.timeOverCalled = true;
             player = GameObject.FindWithTag("Player Master");
             // A kinematic body stops physics from moving the bike after time runs out.
             player.GetComponent<Rigidbody>().isKinematic = true;
@@ -117,7 +118,6 @@ public class TimerHandler : MonoBehaviour {
             yield return new WaitForSeconds(2f);
             this.pauseButton.SetActive(false);
             this.gameOver.SetActive(true);
-            this.timeOverCalled = true;
         }
     }
 

@@ -122,9 +122,9 @@ public class GameRules : GameTest
         StartLevel("OnTimeAttack", 1);
         Play("enter Start Line Player", "wait 60");
         Assert.Equal("", TextOf("Time Left"));
-        Assert.True(Printed("Unity Ads: video shown") > 0);
         Assert.True(GameObject.FindWithTag("Player Master").GetComponent<Rigidbody>().isKinematic);
         Play("crash", "wait 2");
+        Assert.Equal(1, Printed("Unity Ads: video shown"));
         Assert.True(Shown("Game Over"));
         Assert.False(Shown("Pause Button"));
         Assert.True(Shown("Bike UI"));
