@@ -43,7 +43,7 @@ public class BikeScreenHandler : MonoBehaviour {
         bikes[1].SetActive(false);
         bikes[2].SetActive(false);
 
-        while (!Advertisement.isInitialized)
+        if (!Advertisement.isInitialized)
         {
             Advertisement.Initialize("YOUR_GAME_ID", false);
         }
