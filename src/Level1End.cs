@@ -17,10 +17,10 @@ public class Level1End : MonoBehaviour {
     {
 
 
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && Level1Start.level1Start)
         {
            
-            // The start flag is cleared so timing logic reading it stops.
+            // The start flag is cleared so timing logic reading it stops and the finish runs once.
             Level1Start.level1Start = false;
             player = GameObject.FindWithTag("Player Master");
             // The bike is made kinematic so it stops responding to physics after crossing the

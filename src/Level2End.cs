@@ -16,10 +16,10 @@ public class Level2End : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && Level2Start.level2Start)
         {
             
-            // The start flag is cleared so timing logic reading it stops.
+            // The start flag is cleared so timing logic reading it stops and the finish runs once.
             Level2Start.level2Start = false;
             player = GameObject.FindWithTag("Player Master");
             // The bike is made kinematic so the player cannot keep riding past the finish.

@@ -16,9 +16,9 @@ public class Level3End : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && Level3Start.level3Start)
         {
-            // The start flag is cleared to stop timing logic that reads it.
+            // The start flag is cleared to stop timing logic that reads it and to run the finish once.
             Level3Start.level3Start = false;
             player = GameObject.FindWithTag("Player Master");
             // The bike is made kinematic so it stops on the finish line.

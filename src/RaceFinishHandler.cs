@@ -36,7 +36,7 @@ public class RaceFinishHandler : MonoBehaviour {
 		{
 			other.gameObject.GetComponent<FluffyUnderware.Curvy.Controllers.SplineController>().enabled = false;
 		}
-		if(other.gameObject.tag == "Player")
+		if(other.gameObject.tag == "Player" && !raceFinished)
 		{
 			raceFinished = true;
 			lapText.SetActive(false);

@@ -47,7 +47,7 @@ public class GameJobs : GameTest
         Play("enter Point 2 Player");
         Assert.True(Shown("Finish"));
 
-        Play("enter Finish Player");
+        Play("enter Finish Player", "enter Finish Player");
         Assert.Equal("Congratulations, You completed the level", TextOf("Win Text"));
         Assert.True(Shown("Finish Fireworks"));
         Assert.False(Shown("Time"));
@@ -115,7 +115,7 @@ public class GameJobs : GameTest
         Play("enter Finish Line Opponent1");
         Assert.False(Find("Opponent 1").GetComponent<SplineController>().enabled);
 
-        Play("enter Last Point Player", "enter Finish Line Player");
+        Play("enter Last Point Player", "enter Finish Line Player", "enter Finish Line Player");
         Assert.True(LevelHandler.playerTemp.transform.GetChild(5).gameObject.activeSelf);
         Assert.True(Shown("Win Text"));
         Assert.False(Shown("Lap") || Shown("Position"));

@@ -81,7 +81,7 @@ public class GameRules : GameTest
         Play($"enter {first} Player", $"enter {second} Player", "wait 0.1");
         Assert.InRange(TimeLeft, 79.3f, 79.5f);
         Assert.False(Shown(first) || Shown(second));
-        Play("enter Finish Player");
+        Play("enter Finish Player", "enter Finish Player");
         Assert.StartsWith("Congratulations", TextOf("Win Text"));
         Assert.True(Shown("Finish Fireworks"));
         Assert.False(Shown("Time"));
