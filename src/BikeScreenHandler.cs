@@ -79,9 +79,10 @@ public class BikeScreenHandler : MonoBehaviour {
         // available.
         if (Advertisement.IsReady("rewardedVideo"))   //checking if the video is ready
         {
-            GameObject.Find("UnityAds").GetComponent<UnityAdHandler>().ShowRewardedAd();  //calling the function in the script which shows the video
-            // The balance is read and written back, so 1000 coins becomes 1200.
-            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + 200);  //giving 200 coins for the video
+            // The balance is read and written back once the video has played to its end, so 1000
+            // coins becomes 1200.
+            GameObject.Find("UnityAds").GetComponent<UnityAdHandler>().ShowRewardedAd(() =>  //calling the function in the script which shows the video
+                PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + 200));  //giving 200 coins for the video
         }
 
         else

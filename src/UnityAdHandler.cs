@@ -15,11 +15,18 @@ public class UnityAdHandler : MonoBehaviour {
         }
     }
 
-    public void ShowRewardedAd()
+    /// <summary>
+    /// onFinished runs only when the player watched the video to its end, not when it was skipped or
+    /// closed early.
+    /// </summary>
+    public void ShowRewardedAd(System.Action onFinished = null)
     {
         if (Advertisement.IsReady("rewardedVideo"))
         {
-            Advertisement.Show("rewardedVideo");
+            Advertisement.Show("rewardedVideo", new ShowOptions
+            {
+                resultCallback = result => { if (result == ShowResult.Finished && onFinished != null) onFinished(); }
+            });
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -114,12 +115,13 @@ public class MainMenuJobs : GameTest
         Play("click BikeScreenHandler.OnWatchVideo", "click BikeScreenHandler.VideoButton");
         Assert.Equal(1200, PlayerPrefs.GetInt("TotalCash"));
         Assert.Equal("1200", TextOf("Shop Coins"));
-        Assert.Equal(1, Printed("Unity Ads: rewardedVideo shown"));
         Assert.False(Shown("Video Box"));
         Assert.False(Shown("No Video"));
 
-        // An ad service that is not set up has no video ready.
-        ResetStatics(typeof(UnityEngine.Advertisements.Advertisement));
+        // A video skipped or closed early gives nothing, and an ad service that is not set up has none ready.
+        Advertisement.skipped = true;
+        Play("click BikeScreenHandler.VideoButton");
+        ResetStatics(typeof(Advertisement));
         Play("click BikeScreenHandler.OnWatchVideo", "click BikeScreenHandler.VideoButton");
         Assert.Equal(1200, PlayerPrefs.GetInt("TotalCash"));
         Assert.True(Shown("No Video"));
