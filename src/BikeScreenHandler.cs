@@ -128,9 +128,9 @@ public class BikeScreenHandler : MonoBehaviour {
                 bikes[1].transform.GetChild(4).gameObject.SetActive(false);
                 PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - 6000);
                 coins.text = PlayerPrefs.GetInt("TotalCash").ToString();
-                // "BikesUnlocked" is set to an absolute count, not incremented, so it records the
-                // highest bike bought.
-                PlayerPrefs.SetInt("BikesUnlocked", 2);
+                // "BikesUnlocked" is set to an absolute count, not incremented, and never lowered, so
+                // it records the highest bike bought.
+                PlayerPrefs.SetInt("BikesUnlocked", Mathf.Max(2, PlayerPrefs.GetInt("BikesUnlocked")));
                 // The next button doubles as the confirm control, so it is shown once the shown
                 // bike is owned.
                 nextButton.SetActive(true);

@@ -260,6 +260,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Clamp(float value, float min, float max) => Math.Min(Math.Max(value, min), max);
+
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public struct Vector3

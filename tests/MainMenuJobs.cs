@@ -88,10 +88,10 @@ public class MainMenuJobs : GameTest
         Assert.Equal("1000", TextOf("Shop Coins"));
         foreach (var (button, cash, bike, next) in new[] {
             ("OnPreviousBike", 1000, "3", false), ("OnPreviousBike", 1000, "2", false), ("OnBuy", 5999, "2", false),
-            ("OnBuy", 6000, "2", true), ("OnPreviousBike", 0, "1", true), ("OnNextBike", 0, "2", true),
-            ("OnNextBike", 0, "3", false), ("OnNextBike", 0, "1", true), ("OnBuy", 8000, "1", true),
-            ("OnPreviousBike", 8000, "3", false), ("OnBuy", 8000, "3", true), ("OnPreviousBike", 0, "2", true),
-            ("OnNextBike", 0, "3", true), ("OnNextBike", 0, "1", true), ("OnPreviousBike", 0, "3", true) })
+            ("OnPreviousBike", 0, "1", true), ("OnNextBike", 0, "2", false), ("OnNextBike", 0, "3", false),
+            ("OnBuy", 8000, "3", true), ("OnNextBike", 0, "1", true), ("OnBuy", 8000, "1", true),
+            ("OnNextBike", 0, "2", true), ("OnBuy", 6000, "2", true), ("OnNextBike", 0, "3", true),
+            ("OnPreviousBike", 0, "2", true), ("OnPreviousBike", 0, "1", true), ("OnPreviousBike", 0, "3", true) })
         {
             PlayerPrefs.SetInt("TotalCash", cash);
             Play("click BikeScreenHandler." + button);
