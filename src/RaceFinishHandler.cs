@@ -52,8 +52,7 @@ public class RaceFinishHandler : MonoBehaviour {
 	IEnumerator Waiting()
 	{
 		// The place comes from the last PositionCalculation trigger the player crossed.
-		int temp = lastPoint.GetComponent<PositionCalculation> ().GetPosition ();
-		if (temp == 1) 
+		if (lastPoint.GetComponent<PositionCalculation> ().GetPosition () == 1)
 		{
 			fireworks.SetActive(true);
 			GameObject.Find ("UnityAds").GetComponent<UnityAdHandler> ().ShowAd ();
