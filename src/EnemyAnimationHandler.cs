@@ -6,19 +6,19 @@ using UnityEngine;
 public class EnemyAnimationHandler :MonoBehaviour {
 
     public GameObject oppPlayer;
-    float temp;
+    float speed;
 
 
 	// Use this for initialization
 	void Start () {
-        temp = oppPlayer.GetComponent<FluffyUnderware.Curvy.Controllers.SplineController>().Speed;
+        speed = oppPlayer.GetComponent<FluffyUnderware.Curvy.Controllers.SplineController>().Speed;
 	}
 	
 	// Update is called once per frame
 	void Update () {
         // Speed is read every frame because the controller's speed can change during the race.
-        temp = oppPlayer.GetComponent<FluffyUnderware.Curvy.Controllers.SplineController>().Speed;
-        GetComponent<Animator>().SetFloat("speed", temp);
+        speed = oppPlayer.GetComponent<FluffyUnderware.Curvy.Controllers.SplineController>().Speed;
+        GetComponent<Animator>().SetFloat("speed", speed);
 
 
 	}
