@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class RaceTimerHandler : MonoBehaviour {
 
-	public UnityEngine.UI.Text raceTimer;
+	public Text raceTimer;
 	private bool notCalled;
 	public static bool raceStart = false;
 
