@@ -35,7 +35,7 @@ public class TimerHandler : MonoBehaviour {
         this.adCalled = false;
 
         if (MinCanvasHandler.timeAttack) {
-            this.timeText.gameObject.SetActive(true);
+            this.timeText.SetActive(true);
         }
         // The countdown runs from timeLimit even when the text stays hidden outside time-attack
         // mode.
