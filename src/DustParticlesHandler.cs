@@ -56,14 +56,14 @@ public class DustParticlesHandler : MonoBehaviour {
 
         // Opponents use a fixed dust size because their speed is not read here.
         if (other.tag == "Opponent1") {
-            opp1.transform.GetChild(1).gameObject.GetComponent<ParticleSystem>().gameObject.SetActive(true);
+            opp1.transform.GetChild(1).gameObject.SetActive(true);
             opp1.transform.GetChild(1).gameObject.GetComponent<ParticleSystem>().startSize = 1f;
         }
 
 
         if (other.tag == "Opponent2")
         {
-            opp2.transform.GetChild(1).gameObject.GetComponent<ParticleSystem>().gameObject.SetActive(true);
+            opp2.transform.GetChild(1).gameObject.SetActive(true);
             opp2.transform.GetChild(1).gameObject.GetComponent<ParticleSystem>().startSize = 1f;
         }
     }
@@ -80,13 +80,13 @@ public class DustParticlesHandler : MonoBehaviour {
 
         if (other.tag == "Opponent1")
         {
-            opp1.transform.GetChild(1).gameObject.GetComponent<ParticleSystem>().gameObject.SetActive(false);
+            opp1.transform.GetChild(1).gameObject.SetActive(false);
         }
 
 
         if (other.tag == "Opponent2")
         {
-            opp2.transform.GetChild(1).gameObject.GetComponent<ParticleSystem>().gameObject.SetActive(false);
+            opp2.transform.GetChild(1).gameObject.SetActive(false);
         }
     }
 }

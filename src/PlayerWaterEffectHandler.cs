@@ -52,13 +52,13 @@ public class PlayerWaterEffectHandler : MonoBehaviour {
 		if (other.tag == "Opponent1") 
 		{
 			// Opponents use a fixed splash size of 1 from their first child, not their speed.
-			opp1.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>().gameObject.SetActive(true);
+			opp1.transform.GetChild(0).gameObject.SetActive(true);
 			opp1.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>().startSize =1;
 		}
 
 		if (other.tag == "Opponent2") 
 		{
-				opp2.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>().gameObject.SetActive(true);
+				opp2.transform.GetChild(0).gameObject.SetActive(true);
 			opp2.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>().startSize =1;
 		}
 		
@@ -72,11 +72,11 @@ public class PlayerWaterEffectHandler : MonoBehaviour {
 				}
 
 				if (other.tag == "Opponent1") {
-						opp1.transform.GetChild (0).gameObject.GetComponent<ParticleSystem> ().gameObject.SetActive (false);
+						opp1.transform.GetChild (0).gameObject.SetActive (false);
 				}
 
 				if (other.tag == "Opponent2") {
-						opp2.transform.GetChild (0).gameObject.GetComponent<ParticleSystem> ().gameObject.SetActive (false);
+						opp2.transform.GetChild (0).gameObject.SetActive (false);
 				}
 				
 		}
