@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the game scene, jobs 12 to 22 of the design.</summary>
-public class GameJobs : GameTest
+/// <summary>One test for each part of the game scene.</summary>
+public class GameSceneTests : GameTest
 {
     [Fact]
     public void FreeRunSetsUpItsBikeWithoutTimerOrRaceHud()

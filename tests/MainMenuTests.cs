@@ -4,8 +4,8 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the main menu, jobs 1 to 11 of the design.</summary>
-public class MainMenuJobs : GameTest
+/// <summary>One test for each part of the main menu.</summary>
+public class MainMenuTests : GameTest
 {
     [Fact]
     public void OpeningGrantsCoinsOnceAndShowsTheMainPanelWithAnInterstitial()
